@@ -89,6 +89,8 @@ public class GameTests
         game.Frame("4");
         game.Frame("e");
         Assert.Equal(new Color(0, 1, 0), Colour);
+        game.Frame("Spike");
+        Assert.True(Player.canUnbeatble);
     }
 
     [Fact]
@@ -114,6 +116,9 @@ public class GameTests
         Assert.Equal("5.00", Text("SurviveTime"));
         game.Frame("Saw 0");
         Assert.Equal("5.00", Text("BestTimeNum"));
+        game.Frame("10");
+        game.Frame("Spike 0");
+        Assert.Equal("0000000", Segments(clock.secondNum1));
     }
 
     [Fact]

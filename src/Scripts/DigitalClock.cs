@@ -40,5 +40,6 @@ public class DigitalClock : MonoBehaviour
         timer = 0;
         secondNum0.DisplayNewNum(0);
         secondNum1.ClearNumParts();
+        secondNum1.currentNum = 0;
     }
 }

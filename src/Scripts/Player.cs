@@ -109,6 +109,7 @@ public class Player : MonoBehaviour
         clockSecond.ResetClock();
         digtalClock.ResetDigitalClock();
         clockSecond.ResetSecondSpeed();
+        canUnbeatble = true;
     }
 
     private void OnCollisionEnter2D(Collision2D collision)
