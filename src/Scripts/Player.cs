@@ -20,7 +20,7 @@ public class Player : MonoBehaviour
     TextMeshProUGUI tmpBest;
 
     ClockSecond clockSecond;
-    DigitalClock digtalClock;
+    DigitalClock digitalClock;
     SpriteRenderer spriteRenderer;
 
     public float unbeatbleTime;
@@ -34,7 +34,7 @@ public class Player : MonoBehaviour
         tmpTime = GameObject.Find("SurviveTime").GetComponent<TextMeshProUGUI>();
         tmpBest = GameObject.Find("BestTimeNum").GetComponent<TextMeshProUGUI>();
         clockSecond = GameObject.Find("ClockSecond").GetComponent<ClockSecond>();
-        digtalClock = GameObject.Find("DigitalClock").GetComponent<DigitalClock>();
+        digitalClock = GameObject.Find("DigitalClock").GetComponent<DigitalClock>();
         spriteRenderer = GetComponent<SpriteRenderer>();
     }
 
@@ -107,7 +107,7 @@ public class Player : MonoBehaviour
         rigi.velocity = Vector2.zero;
         transform.position = startPosi;
         clockSecond.ResetClock();
-        digtalClock.ResetDigitalClock();
+        digitalClock.ResetDigitalClock();
         clockSecond.ResetSecondSpeed();
         canUnbeatble = true;
     }
